@@ -689,7 +689,8 @@ namespace PdfSigner
         {
             try
             {
-                using (Pkcs11 pkcs11 = new Pkcs11(pkcs11LibraryPath, AppType.MultiThreaded))
+                Pkcs11InteropFactories factories = new Pkcs11InteropFactories();
+                using (IPkcs11Library pkcs11 = factories.Pkcs11LibraryFactory.LoadPkcs11Library(factories, pkcs11LibraryPath, AppType.MultiThreaded))
                 {
                     // get the number of devices
                     var devices = pkcs11.GetSlotList(SlotsType.WithTokenPresent);
@@ -701,10 +702,10 @@ namespace PdfSigner
                         throw new System.Security.Cryptography.CryptographicException("Total number of slots on the device are: " + devices.Count + ". The first slot is: 0");
 
                     // pick the configured slot
-                    Slot pin = pkcs11.GetSlotList(SlotsType.WithTokenPresent)[slotNumber];
+                    ISlot pin = pkcs11.GetSlotList(SlotsType.WithTokenPresent)[slotNumber];
 
                     // open session
-                    using (Session session = pin.OpenSession(SessionType.ReadOnly))
+                    using (ISession session = pin.OpenSession(SessionType.ReadOnly))
                     {
                         // login
                         session.Login(CKU.CKU_USER, _smartCardPin);
@@ -720,13 +721,13 @@ namespace PdfSigner
                         if (!(publicKey is RsaKeyParameters))
                             throw new NotSupportedException("Only RSA keys are supported.");
                         // search attributes - we can use our knowledge of what type of key we are looking for to reduce search time
-                        List<ObjectAttribute> findAttributes = new List<ObjectAttribute>();
+                        List<IObjectAttribute> findAttributes = new List<IObjectAttribute>();
                         // we are looking for a private key, so add an attribute to the search - reduces the search time
-                        findAttributes.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
+                        findAttributes.Add(factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
                         // we are looking for an RSA key, so add an attribute to the search - reduces the search time
-                        findAttributes.Add(new ObjectAttribute(CKA.CKA_KEY_TYPE, CKK.CKK_RSA));
+                        findAttributes.Add(factories.ObjectAttributeFactory.Create(CKA.CKA_KEY_TYPE, CKK.CKK_RSA));
                         // find all key objects matching our search criteria 
-                        List<ObjectHandle> foundKeys = session.FindAllObjects(findAttributes);
+                        List<IObjectHandle> foundKeys = session.FindAllObjects(findAttributes);
                         if (foundKeys.Count == 0)
                             throw new System.Security.Cryptography.CryptographicException("No keys was not found on the device.");
 
@@ -735,10 +736,10 @@ namespace PdfSigner
 
                         // this time lets search for a private key with the same modulus and public exponent as the key in certificate - reduces the search time much more
                         findAttributes.Clear();
-                        findAttributes.Add(new ObjectAttribute(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
-                        findAttributes.Add(new ObjectAttribute(CKA.CKA_KEY_TYPE, CKK.CKK_RSA));
-                        findAttributes.Add(new ObjectAttribute(CKA.CKA_MODULUS, key.Modulus.ToByteArrayUnsigned()));
-                        findAttributes.Add(new ObjectAttribute(CKA.CKA_PUBLIC_EXPONENT, key.Exponent.ToByteArrayUnsigned()));
+                        findAttributes.Add(factories.ObjectAttributeFactory.Create(CKA.CKA_CLASS, CKO.CKO_PRIVATE_KEY));
+                        findAttributes.Add(factories.ObjectAttributeFactory.Create(CKA.CKA_KEY_TYPE, CKK.CKK_RSA));
+                        findAttributes.Add(factories.ObjectAttributeFactory.Create(CKA.CKA_MODULUS, key.Modulus.ToByteArrayUnsigned()));
+                        findAttributes.Add(factories.ObjectAttributeFactory.Create(CKA.CKA_PUBLIC_EXPONENT, key.Exponent.ToByteArrayUnsigned()));
                         // find all key objects matching our search criteria
                         foundKeys = session.FindAllObjects(findAttributes);
                         if (foundKeys.Count == 0)

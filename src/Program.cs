@@ -63,9 +63,16 @@ namespace PdfSigner
                         // AttachConsole(-1) attaches to the parent process's console so output
                         // appears in the shell that launched the program; only when there is no
                         // parent console is a new window allocated.
+                        // Without kernel32 (Mono) the output already goes to the calling shell.
+                        try
+                        {
                         if (AttachConsole(-1) == false)
                         {
                             AllocConsole();
+                        }
+                        }
+                        catch (Exception)
+                        {
                         }
                         
             Console.WriteLine(Environment.NewLine);
