@@ -177,6 +177,8 @@ namespace PdfSigner
                 if (settings.RequirePDFPassword)
                     signature.DocumentProperties.Password = settings.PDFPassword;
                 
+                // a provider set for an earlier PKCS#11 signature must not sign with another certificate
+                DigitalCertificate.UseExternalSignatureProvider = null;
                 // digital signature certificate location
                 if (settings.CertificateLocation == Txt.DigitalCertificateLocation.microsoftStore)
                 {
