@@ -3,12 +3,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using System.Text.RegularExpressions;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using iTextSharp.text.pdf.security;
+using Org.BouncyCastle.Cms;
+using Org.BouncyCastle.Utilities.Collections;
+using Org.BouncyCastle.Utilities.Encoders;
+using Org.BouncyCastle.X509;
 using SignLib.Certificates;
 using BcX509Certificate = Org.BouncyCastle.X509.X509Certificate;
 
@@ -99,12 +105,40 @@ namespace SignLib.Pdf
                 AddVisibleSignature(reader, stamper, appearance);
 
             SignatureMaker signer = new SignatureMaker(DigitalSignatureCertificate, HashAlgorithm);
-            List<ICrlClient> crls = PadesLtvLevel == PadesLtvLevel.pades_lt1 ? new List<ICrlClient> { new CrlClient() } : null;
+            List<BcX509Certificate> chain = Chain(DigitalSignatureCertificate);
+            List<byte[]> crls = new List<byte[]>();
+            if (PadesLtvLevel == PadesLtvLevel.pades_lt1)
+            {
+                foreach (BcX509Certificate certificate in chain)
+                    crls.AddRange(new CrlClient().GetEncoded(certificate, null) ?? new List<byte[]>());
+            }
             ITsaClient tsa = TimeStamping.ServerUrl != null ? new TsaClient(TimeStamping, signer) : null;
-            MakeSignature.SignDetached(appearance, signer, Chain(DigitalSignatureCertificate), crls, null, tsa, 0,
+            int estimatedSize = 8192 + (tsa != null ? tsa.GetTokenSizeEstimate() : 0) + crls.Sum(crl => crl.Length + 16);
+            MakeSignature.SignDetached(appearance, signer, chain, null, null, tsa, estimatedSize,
                 SignatureStandard == PdfSignatureStandard.PAdES ? CryptoStandard.Cades : CryptoStandard.Cms);
             reader.Close();
-            return output.ToArray();
+            return crls.Count == 0 ? output.ToArray() : AddCrls(output.ToArray(), crls);
+        }
+
+        /// <summary>
+        /// Puts the CRLs into the crls field of the signature's SignedData. The field is not signed and
+        /// the signature's /Contents lies outside the signed byte range, so the signature stays valid.
+        /// (iTextSharp's own signed revocation attribute breaks the signature.)
+        /// </summary>
+        private static byte[] AddCrls(byte[] pdf, List<byte[]> crls)
+        {
+            string text = Encoding.GetEncoding(28591).GetString(pdf);
+            Match byteRange = Regex.Match(text.Substring(text.LastIndexOf("/ByteRange")), @"\[\s*\d+\s+(\d+)\s+(\d+)");
+            int start = int.Parse(byteRange.Groups[1].Value) + 1, end = int.Parse(byteRange.Groups[2].Value) - 1;
+            CmsSignedData signedData = new CmsSignedData(Hex.Decode(text.Substring(start, end - start)));
+            X509CrlParser parser = new X509CrlParser();
+            signedData = CmsSignedData.ReplaceCertificatesAndCrls(signedData, signedData.GetCertificates(),
+                CollectionUtilities.CreateStore(crls.Select(crl => parser.ReadCrl(crl)).ToList()), signedData.GetAttributeCertificates());
+            string hex = Hex.ToHexString(signedData.GetEncoded()).ToUpperInvariant();
+            if (hex.Length > end - start)
+                throw new InvalidOperationException("The revocation information does not fit in the signature.");
+            Encoding.ASCII.GetBytes(hex.PadRight(end - start, '0'), 0, end - start, pdf, start);
+            return pdf;
         }
 
         private static byte[] Bytes(string password)
