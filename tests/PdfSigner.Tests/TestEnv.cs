@@ -80,8 +80,10 @@ namespace PdfSigner.Tests
         {
             Pkcs12Store store = new Pkcs12StoreBuilder().Build();
             store.SetKeyEntry("key", new AsymmetricKeyEntry(certificate.Keys.Private), new[] { new X509CertificateEntry(certificate.Cert) });
-            using (FileStream file = File.Create(path))
-                store.Save(file, password.ToCharArray(), new SecureRandom());
+            MemoryStream pfx = new MemoryStream();
+            store.Save(pfx, password.ToCharArray(), new SecureRandom());
+            // definite lengths, which Mono's certmgr also reads
+            File.WriteAllBytes(path, Pkcs12Utilities.ConvertToDefiniteLength(pfx.ToArray(), password.ToCharArray()));
             return path;
         }
 
