@@ -39,9 +39,11 @@ namespace PdfSigner.Tests
                         Messages.Add(text);
                         form.DialogResult = Answer(text);
                     }
-                    else if (form.Modal)
+                    else if (form.Modal && !form.IsDisposed)
                     {
-                        OnDialog(form);
+                        // posted, so that a message box the answer opens runs outside this tick
+                        Form dialog = form;
+                        dialog.BeginInvoke((Action)(() => { if (!dialog.IsDisposed) OnDialog(dialog); }));
                     }
                 }
             };
@@ -72,6 +74,31 @@ namespace PdfSigner.Tests
         public static void Click(object form, string handler)
         {
             Call(form, handler, form, EventArgs.Empty);
+        }
+
+        /// <summary>Answers Mono's file dialog with the path, as a user types it and presses Open or Save.</summary>
+        public static void ChooseFile(Form dialog, string path)
+        {
+            List<Control> controls = new List<Control>();
+            Action<Control> collect = null;
+            collect = c => { controls.Add(c); foreach (Control child in c.Controls) collect(child); };
+            collect(dialog);
+            controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            controls.OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save")).PerformClick();
+        }
+
+        /// <summary>Fills the dialog of type T once, when the main window opens it.</summary>
+        public void WhenOpened<T>(Action<T> fill) where T : Form
+        {
+            bool done = false;
+            OnDialog = dialog =>
+            {
+                if (dialog is T && !done)
+                {
+                    done = true;
+                    fill((T)dialog);
+                }
+            };
         }
 
         public FrmMain ShowMain()
