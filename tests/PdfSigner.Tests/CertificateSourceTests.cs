@@ -29,15 +29,6 @@ namespace PdfSigner.Tests
             }
         }
 
-        private static string Sign(string folder, string configuration)
-        {
-            string source = TestEnv.MakePdf(Path.Combine(folder, "in.pdf"), 1);
-            SignLib.Pdf.PdfSignature signature = Helper.BuildPDFSignatureObject(configuration);
-            signature.LoadPdfDocument(source);
-            string destination = Path.Combine(folder, "out.pdf");
-            File.WriteAllBytes(destination, signature.ApplyDigitalSignature());
-            return destination;
-        }
 
         /// <summary>A token in its own folder holding the key of the certificate written to signer.cer.</summary>
         private static string MakeToken(string folder, TestEnv.Certificate certificate)
@@ -73,7 +64,7 @@ namespace PdfSigner.Tests
                     s.PKCS11CertificateFile = certificateFile;
                     s.DigitalSignatureHashAlgorithm = hash;
                 });
-                iTextSharp.text.pdf.PdfPkcs7 signature = TestEnv.LastSignature(Sign(folder, configuration));
+                iTextSharp.text.pdf.PdfPkcs7 signature = TestEnv.LastSignature(TestEnv.Sign(folder, configuration));
                 Assert.Contains("CN=Token Signer", signature.SigningCertificate.SubjectDN.ToString());
                 Assert.Equal(hash, signature.GetHashAlgorithm());
             }

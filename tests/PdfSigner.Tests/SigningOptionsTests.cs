@@ -8,15 +8,6 @@ namespace PdfSigner.Tests
     /// <summary>The options of the configuration reach the signed file through Helper.BuildPDFSignatureObject.</summary>
     public class SigningOptionsTests
     {
-        private static string Sign(string folder, string configuration, int pages)
-        {
-            string source = TestEnv.MakePdf(Path.Combine(folder, "in.pdf"), pages);
-            SignLib.Pdf.PdfSignature signature = Helper.BuildPDFSignatureObject(configuration);
-            signature.LoadPdfDocument(source);
-            string destination = Path.Combine(folder, "out.pdf");
-            File.WriteAllBytes(destination, signature.ApplyDigitalSignature());
-            return destination;
-        }
 
         [Fact]
         public void CertifiedPkcs7SignatureWithItsBoxOnTheLastPage()
@@ -31,7 +22,7 @@ namespace PdfSigner.Tests
                 s.DigitalSignatureHashAlgorithm = "SHA512";
             });
 
-            string signed = Sign(folder, configuration, 3);
+            string signed = TestEnv.Sign(folder, configuration, 3);
 
             PdfReader reader = TestEnv.OpenPdf(signed);
             PdfPkcs7 pkcs7 = TestEnv.LastSignature(signed, null, reader);
@@ -58,7 +49,7 @@ namespace PdfSigner.Tests
                 s.VisibleSignatureBox = false;
             });
 
-            string signed = Sign(folder, configuration, 1);
+            string signed = TestEnv.Sign(folder, configuration, 1);
 
             Assert.ThrowsAny<System.Exception>(() => new PdfReader(signed));
             PdfReader reader = TestEnv.OpenPdf(signed, "user-pw");

@@ -102,6 +102,17 @@ namespace PdfSigner.Tests
             return path;
         }
 
+        /// <summary>Signs a new PDF of the given pages in-process through Helper.BuildPDFSignatureObject, as the program does.</summary>
+        public static string Sign(string folder, string configuration, int pages = 1)
+        {
+            string source = MakePdf(Path.Combine(folder, "in.pdf"), pages);
+            SignLib.Pdf.PdfSignature signature = Helper.BuildPDFSignatureObject(configuration);
+            signature.LoadPdfDocument(source);
+            string destination = Path.Combine(folder, "out.pdf");
+            File.WriteAllBytes(destination, signature.ApplyDigitalSignature());
+            return destination;
+        }
+
         /// <summary>Runs PdfSigner.exe under Mono as a user does, with HOME in the given folder.</summary>
         public static string RunProgram(string home, params string[] args)
         {

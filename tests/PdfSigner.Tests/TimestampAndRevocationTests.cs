@@ -19,24 +19,7 @@ namespace PdfSigner.Tests
 {
     public class TimestampAndRevocationTests
     {
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
 
-        private static string Sign(string folder, string configuration)
-        {
-            string source = TestEnv.MakePdf(Path.Combine(folder, "in.pdf"), 1);
-            SignLib.Pdf.PdfSignature signature = Helper.BuildPDFSignatureObject(configuration);
-            signature.LoadPdfDocument(source);
-            string destination = Path.Combine(folder, "out.pdf");
-            File.WriteAllBytes(destination, signature.ApplyDigitalSignature());
-            return destination;
-        }
 
         private static SignerInformation Signer(PdfReader reader, out CmsSignedData cms)
         {
@@ -49,15 +32,12 @@ namespace PdfSigner.Tests
         public void TimestampTokenFromTheLocalServerCoversTheSignatureAsAsked()
         {
             string folder = TestEnv.NewFolder();
-            string url = "http://127.0.0.1:" + FreePort() + "/";
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(TestEnv.OutputFolder, "TsaServer.exe") + "\" " + url + " tsa-user tsa-password");
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            using (Process server = Process.Start(start))
+            int port = Gui.FreePort();
+            string url = "http://127.0.0.1:" + port + "/";
+            using (Process server = Gui.StartServer("mono", "\"" + Path.Combine(TestEnv.OutputFolder, "TsaServer.exe") + "\" " + url + " tsa-user tsa-password", port))
             {
                 try
                 {
-                    Assert.Contains("listening", server.StandardOutput.ReadLine());
                     Action<Settings> timestamp = s =>
                     {
                         s.TimestampDocument = true;
@@ -71,7 +51,7 @@ namespace PdfSigner.Tests
                         s.TimeStampHashAlgorithm = "SHA512";
                     };
 
-                    PdfReader reader = TestEnv.OpenPdf(Sign(folder, TestEnv.WriteConfiguration(folder, timestamp)));
+                    PdfReader reader = TestEnv.OpenPdf(TestEnv.Sign(folder, TestEnv.WriteConfiguration(folder, timestamp)));
 
                     CmsSignedData cms;
                     SignerInformation signer = Signer(reader, out cms);
@@ -81,7 +61,7 @@ namespace PdfSigner.Tests
                     Assert.Equal(DigestUtilities.CalculateDigest("SHA-512", signer.GetSignature()), token.TimeStampInfo.GetMessageImprintDigest());
 
                     string wrongPassword = TestEnv.WriteConfiguration(TestEnv.NewFolder(), s => { timestamp(s); s.TimeStampServerPassword = "wrong"; });
-                    Exception refused = Assert.ThrowsAny<Exception>(() => Sign(folder, wrongPassword));
+                    Exception refused = Assert.ThrowsAny<Exception>(() => TestEnv.Sign(folder, wrongPassword));
                     Assert.Contains("401", refused.Message);
                 }
                 finally
@@ -95,7 +75,7 @@ namespace PdfSigner.Tests
         public void RevocationInfoHoldsTheCrlOfTheSignersDistributionPoint()
         {
             string folder = TestEnv.NewFolder();
-            string prefix = "http://127.0.0.1:" + FreePort() + "/";
+            string prefix = "http://127.0.0.1:" + Gui.FreePort() + "/";
             TestEnv.Certificate ca = TestEnv.MakeCertificate("Test CA", ca: true);
             TestEnv.Certificate signerCertificate = TestEnv.MakeCertificate("CRL Signer", ca, prefix + "ca.crl");
             X509V2CrlGenerator crlGenerator = new X509V2CrlGenerator();
@@ -133,7 +113,7 @@ namespace PdfSigner.Tests
                     s.PFXFileDigitalCertificatePath = TestEnv.WritePfx(Path.Combine(folder, "crl-signer.pfx"), "pfx-password", signerCertificate);
                 });
 
-                PdfReader reader = TestEnv.OpenPdf(Sign(folder, configuration));
+                PdfReader reader = TestEnv.OpenPdf(TestEnv.Sign(folder, configuration));
 
                 PdfPkcs7 pkcs7 = TestEnv.LastSignature(null, null, reader);
                 Assert.Contains("CN=CRL Signer", pkcs7.SigningCertificate.SubjectDN.ToString());
