@@ -63,6 +63,23 @@ namespace PdfSigner.Tests
         }
 
         [Fact]
+        public void SignsAnEncryptedSourceOpenedWithItsPassword()
+        {
+            string folder = TestEnv.NewFolder();
+            string plain = TestEnv.MakePdf(Path.Combine(folder, "plain.pdf"), 1), source = Path.Combine(folder, "locked.pdf");
+            using (FileStream file = File.Create(source))
+                iTextSharp.text.pdf.PdfEncryptor.Encrypt(new iTextSharp.text.pdf.PdfReader(plain), file, true, "", "owner-pw", iTextSharp.text.pdf.PdfWriter.AllowPrinting);
+            string destination = Path.Combine(folder, "out.pdf");
+            string configuration = TestEnv.WriteConfiguration(folder, s => { s.RequirePDFPassword = true; s.PDFPassword = "owner-pw"; });
+
+            Assert.Contains("The file was digitally signed succesfully.", TestEnv.RunProgram(folder, source, destination, configuration));
+            iTextSharp.text.pdf.PdfReader reader = TestEnv.OpenPdf(destination, "owner-pw");
+            TestEnv.LastSignature(destination, null, reader);
+            Assert.True(reader.IsEncrypted());
+            Assert.Contains("PDF SIGNER SERVER DEMO VERSION", TestEnv.PageText(reader, 1));
+        }
+
+        [Fact]
         public void ReportsBadInput()
         {
             string folder = TestEnv.NewFolder();

@@ -35,7 +35,8 @@ namespace SignLib.Pdf
                 throw new InvalidOperationException("No PDF document is loaded.");
             PdfReader reader = DocumentProperties.Open(_document);
             MemoryStream output = new MemoryStream();
-            PdfStamper stamper = new PdfStamper(reader, output);
+            // an incremental update keeps the encryption of an encrypted document
+            PdfStamper stamper = new PdfStamper(reader, output, '\0', true);
             foreach (CustomText text in _texts)
             {
                 int page = Math.Min(Math.Max(text.PageNumber, 1), reader.NumberOfPages);
