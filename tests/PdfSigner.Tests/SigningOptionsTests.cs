@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using iTextSharp.text.pdf;
 
 using Xunit;
@@ -33,6 +34,42 @@ namespace PdfSigner.Tests
             PdfDictionary transform = ((PdfDictionary)PdfReader.GetPdfObject(docMdp.GetAsArray(PdfName.Reference)[0])).GetAsDict(PdfName.Transformparams);
             Assert.Equal(2, transform.GetAsNumber(PdfName.P).IntValue);
             Assert.Equal(3, (int)reader.AcroFields.GetFieldPositions(name)[0]);
+        }
+
+        [Fact]
+        public void CustomBoxOnAllPagesWithImageAndEmbeddedFont()
+        {
+            string folder = TestEnv.NewFolder();
+            string image = Path.Combine(folder, "stamp.png");
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(30, 30))
+                bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+            string configuration = TestEnv.WriteConfiguration(folder, s =>
+            {
+                s.SignaturePage = "All Pages";
+                s.CustomPosition = true;
+                s.XCoord = "10";
+                s.YCoord = "20";
+                s.Width = "250";
+                s.Height = "80";
+                s.UseCustomFont = true;
+                s.CustomFont = "/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf";
+                s.TextDirectionRightToLeft = true;
+                s.UseSignatureImage = true;
+                s.SignatureImage = image;
+                s.SignatureImagePosition = 2;
+                s.AdobeSignatureStatus = true;
+            });
+
+            string signed = TestEnv.Sign(folder, configuration, 3);
+
+            PdfReader reader = TestEnv.OpenPdf(signed);
+            TestEnv.LastSignature(signed, null, reader);
+            float[] position = reader.AcroFields.GetFieldPositions(reader.AcroFields.GetSignatureNames()[0]);
+            Assert.Equal(new float[] { 1, 10, 20, 260, 100 }, position);
+            for (int page = 2; page <= 3; page++)
+                Assert.Equal(PdfName.Stamp, ((PdfDictionary)PdfReader.GetPdfObject(reader.GetPageN(page).GetAsArray(PdfName.Annots)[0])).GetAsName(PdfName.Subtype));
+            string objects = string.Concat(System.Linq.Enumerable.Range(1, reader.XrefSize - 1).Select(reader.GetPdfObject).OfType<PdfDictionary>().Select(d => d.Get(PdfName.Basefont)));
+            Assert.Contains("DejaVuSans", objects);
         }
 
         [Fact]
