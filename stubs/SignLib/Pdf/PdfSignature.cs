@@ -106,12 +106,9 @@ namespace SignLib.Pdf
 
             SignatureMaker signer = new SignatureMaker(DigitalSignatureCertificate, HashAlgorithm);
             List<BcX509Certificate> chain = Chain(DigitalSignatureCertificate);
-            List<byte[]> crls = new List<byte[]>();
-            if (PadesLtvLevel == PadesLtvLevel.pades_lt1)
-            {
-                foreach (BcX509Certificate certificate in chain)
-                    crls.AddRange(new CrlClient().GetEncoded(certificate, null) ?? new List<byte[]>());
-            }
+            List<byte[]> crls = PadesLtvLevel == PadesLtvLevel.pades_lt1
+                ? chain.Select(CrlClient.Download).Where(crl => crl != null).ToList()
+                : new List<byte[]>();
             ITsaClient tsa = TimeStamping.ServerUrl != null ? new TsaClient(TimeStamping, signer) : null;
             int estimatedSize = 8192 + (tsa != null ? tsa.GetTokenSizeEstimate() : 0) + crls.Sum(crl => crl.Length + 16);
             MakeSignature.SignDetached(appearance, signer, chain, null, null, tsa, estimatedSize,

@@ -1,7 +1,6 @@
 // Stand-in for the commercial SignLib PDF signing library (not served by any registry):
 // only the members PdfSigner calls, doing the work through iTextSharp.LGPLv2.Core.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -76,18 +75,19 @@ namespace SignLib.Pdf
         }
     }
 
-    /// <summary>Fetches the CRL of a certificate from its distribution point.</summary>
-    internal class CrlClient : ICrlClient
+    /// <summary>Fetches CRLs from the distribution points of certificates.</summary>
+    internal static class CrlClient
     {
-        public ICollection<byte[]> GetEncoded(BcX509Certificate checkCert, string url)
+        /// <summary>The CRL of the certificate's distribution point; null when it names none.</summary>
+        public static byte[] Download(BcX509Certificate certificate)
         {
-            url = url ?? CertificateUtil.GetCrlUrl(checkCert);
+            string url = CertificateUtil.GetCrlUrl(certificate);
             if (string.IsNullOrEmpty(url))
                 return null;
             try
             {
                 using (WebClient client = new WebClient())
-                    return new List<byte[]> { client.DownloadData(url) };
+                    return client.DownloadData(url);
             }
             catch (WebException ex)
             {
