@@ -19,7 +19,7 @@ namespace SignLib.Pdf
         public void LoadPdfDocument(string path)
         {
             byte[] pdf = File.ReadAllBytes(path);
-            DocumentProperties.Open(pdf).Close();
+            DocumentProperties.Read(pdf);
             _document = pdf;
         }
 

@@ -66,7 +66,7 @@ namespace SignLib.Pdf
 
         public void LoadPdfDocument(byte[] pdf)
         {
-            DocumentProperties.Open(pdf).Close();
+            DocumentProperties.Read(pdf);
             _document = pdf;
         }
 

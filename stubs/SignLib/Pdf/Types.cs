@@ -68,10 +68,16 @@ namespace SignLib.Pdf
         public int NumberOfPages { get; internal set; }
         public List<DigitalSignature> DigitalSignatures { get; } = new List<DigitalSignature>();
 
-        /// <summary>Opens the document with the password and reads its page count and signatures.</summary>
+        /// <summary>Opens the document with the password.</summary>
         internal PdfReader Open(byte[] pdf)
         {
-            PdfReader reader = string.IsNullOrEmpty(Password) ? new PdfReader(pdf) : new PdfReader(pdf, Encoding.UTF8.GetBytes(Password));
+            return string.IsNullOrEmpty(Password) ? new PdfReader(pdf) : new PdfReader(pdf, Encoding.UTF8.GetBytes(Password));
+        }
+
+        /// <summary>Reads the page count and the signatures of the document.</summary>
+        internal void Read(byte[] pdf)
+        {
+            PdfReader reader = Open(pdf);
             NumberOfPages = reader.NumberOfPages;
             DigitalSignatures.Clear();
             foreach (string name in reader.AcroFields.GetSignatureNames())
@@ -88,7 +94,7 @@ namespace SignLib.Pdf
                 }
                 DigitalSignatures.Add(signature);
             }
-            return reader;
+            reader.Close();
         }
     }
 
