@@ -58,6 +58,7 @@ namespace PdfSigner
             try
             {
                 radioButtonIsSingleEmail.Checked = true;
+                interfaceCheck();
             }
             catch { }
         }

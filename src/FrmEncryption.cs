@@ -90,7 +90,7 @@ namespace PdfSigner
                 checkBoxFFF.Checked = false;
                 checkBoxP.Checked = false;
                 radioButtonOwnerPassword.Checked = true;
-                textBoxOwnerPassword.Text = "password";
+                textBoxOwnerPassword.Clear();
                 textBoxUserPassword.Clear();
                 radioButton128AES.Checked = true;
             }
@@ -184,8 +184,8 @@ namespace PdfSigner
                 checkBoxCFA.Checked = setting.EncryptionAllowContentCopyingForAccessibility;
                 checkBoxP.Checked = setting.EncryptionAllowPrinting;
                 // When both passwords are stored, the owner block below runs last and wins. When
-                // neither is, the designer defaults stay: owner password selected, with its
-                // designer text.
+                // neither is, the designer defaults stay: owner password selected, with an empty
+                // box that must be filled in before OK.
                 if (!string.IsNullOrEmpty(setting.EncryptionUserPassword))
                 {
                     radioButtonUserPassword.Checked = true;
@@ -413,7 +413,6 @@ namespace PdfSigner
             textBoxOwnerPassword.Name = "textBoxOwnerPassword";
             textBoxOwnerPassword.Size = new Size(121, 20);
             textBoxOwnerPassword.TabIndex = 4;
-            textBoxOwnerPassword.Text = "password";
             textBoxOwnerPassword.UseSystemPasswordChar = true;
             // 
             // textBoxUserPassword

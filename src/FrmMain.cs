@@ -968,6 +968,7 @@ namespace PdfSigner
         private void buttonApplyDigitalSignature_Click(object sender, EventArgs e)
         {
             Settings settings = null;
+            bool timerEnabled = this.timerSignature.Enabled;
             try
             {
                 bool flag = this.checkRegistration();
@@ -1068,6 +1069,9 @@ namespace PdfSigner
                 // This is reset before each run so a Cancel from an earlier run does not stop this
                 // one.
                 this.isCanceled = false;
+                // As in timerSignature_Tick, a tick during the loop's DoEvents must not start an
+                // automatic run inside this one; the timer is turned back on in the finally block.
+                this.timerSignature.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 FileInfo[] files = new DirectoryInfo(this.textBoxSourcePath.Text).GetFiles("*.pdf");
                 this.toolStripProgressBarSign.Maximum = files.Length + 1;
@@ -1177,6 +1181,7 @@ namespace PdfSigner
                 this.toolStripProgressBarSign.Visible = false;
                 this.toolStripButtonCancel.Visible = false;
                 this.Cursor = Cursors.Arrow;
+                this.timerSignature.Enabled = timerEnabled;
             }
         }
 

@@ -270,7 +270,7 @@ namespace PdfSigner
             "MM.dd.yyyy HH:mm",
             "MM.dd.yyyy HH:mm:ss",
             "MM.dd.yy",
-            "yyyy.MM.dd HH:mm:ss",
+            "yyyy.MM.dd HH:mm",
             "yyyy.MM.dd HH:mm:ss"});
             this.comboBoxSigningDateFormat.Location = new System.Drawing.Point(175, 67);
             this.comboBoxSigningDateFormat.MaxDropDownItems = 9;

@@ -515,6 +515,9 @@ namespace PdfSigner
                 msg.Body = File.ReadAllText(settings.EmailBodyFile);
                 msg.Attachments.Add(new Attachment(pathToAttachment));
                 msg.IsBodyHtml = settings.EmailIsHTML;
+                // any server certificate is accepted for this e-mail alone; the check comes back
+                // after sending
+                RemoteCertificateValidationCallback certificateValidation = ServicePointManager.ServerCertificateValidationCallback;
                 if (settings.EmailStrongSSL == false)
                     ServicePointManager.ServerCertificateValidationCallback = delegate (object s, System.Security.Cryptography.X509Certificates.X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
                 {
@@ -522,7 +525,14 @@ namespace PdfSigner
                 };
 
                 // send the email message
-                SmtpServer.Send(msg);
+                try
+                {
+                    SmtpServer.Send(msg);
+                }
+                finally
+                {
+                    ServicePointManager.ServerCertificateValidationCallback = certificateValidation;
+                }
                 Helper.WriteLog("The file " + pathToAttachment + " was send by email to the email address: " + emailAddress, false);
                 System.Threading.Thread.Sleep(200);
             }

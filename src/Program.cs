@@ -188,6 +188,11 @@ namespace PdfSigner
                   pdf_signature.LoadPdfDocument(insert.InsertObjects());
                 }
 
+                if (setts.SignaturePage == "Last Page")
+                {
+                  pdf_signature.SignaturePage = pdf_signature.DocumentProperties.NumberOfPages;
+                }
+
                 File.WriteAllBytes(args[1], pdf_signature.ApplyDigitalSignature());
                 Helper.WriteLog("The file " + args[0] + " was signed and the resulting signed file is " +  args[1], false);
               }

@@ -683,9 +683,7 @@ namespace PdfSigner
 
                 try
                 {
-                    // This is parsed as an int although the field is decimal, so a saved value
-                    // such as "10.5" fails to parse and keeps the current size.
-                    SignatureFontSize = int.Parse(xml_conf.GetConfigValue("SignatureFontSize"));
+                    SignatureFontSize = decimal.Parse(xml_conf.GetConfigValue("SignatureFontSize"));
                 }
                 catch
                 {
@@ -1300,8 +1298,6 @@ namespace PdfSigner
 
                 xml_conf.SetConfigValue("UseSignatureFontSize", UseSignatureFontSize.ToString(), "Font size text inserted on the signature rectangle.");
 
-                // A decimal font size such as 10.5 is written as "10.5", but ReadConfiguration
-                // parses it as an int, so that value will not round-trip.
                 xml_conf.SetConfigValue("SignatureFontSize", SignatureFontSize.ToString(), "Font size");
 
                 xml_conf.SetConfigValue("TextDirectionRightToLeft", TextDirectionRightToLeft.ToString(), "For Hebrew language.");

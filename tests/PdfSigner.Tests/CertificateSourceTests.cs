@@ -68,6 +68,8 @@ namespace PdfSigner.Tests
                 Assert.Contains("CN=Token Signer", signature.SigningCertificate.SubjectDN.ToString());
                 Assert.Equal(hash, signature.GetHashAlgorithm());
             }
+            // a PFX certificate after the token signs with its own key
+            Assert.Contains("CN=Test Signer", TestEnv.LastSignature(TestEnv.Sign(folder, TestEnv.WriteConfiguration(folder))).SigningCertificate.SubjectDN.ToString());
         }
 
         [Fact]

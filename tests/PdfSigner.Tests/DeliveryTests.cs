@@ -67,6 +67,8 @@ namespace PdfSigner.Tests
                         Assert.Contains("Subject: Signed document", mail);
                         Assert.Contains("text/html", mail);
                         Assert.Contains("a.pdf", mail);
+                        // accepting any server certificate was meant for this e-mail alone
+                        Assert.Null(System.Net.ServicePointManager.ServerCertificateValidationCallback);
                     }
                     finally
                     {

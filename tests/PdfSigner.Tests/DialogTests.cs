@@ -134,6 +134,7 @@ namespace PdfSigner.Tests
                 });
                 Open<FrmEncryption>(gui, main, "buttonSetEncryption_Click", d =>
                 {
+                    Gui.Click(d, "buttonOK_Click");
                     Gui.Get<RadioButton>(d, "radioButtonUserPassword").Checked = true;
                     Gui.Get<TextBox>(d, "textBoxUserPassword").Text = "open-me";
                     Gui.Get<RadioButton>(d, "radioButton128RC4").Checked = true;
@@ -148,6 +149,7 @@ namespace PdfSigner.Tests
                 Gui.Get<CheckBox>(main, "checkBoxEncryptDocument").Checked = true;
                 Gui.Click(main, "buttonApplyDigitalSignature_Click");
 
+                Assert.Equal("Invalid settings: Owner password cannot be empty.", gui.Messages.First());
                 Assert.Equal("The file was digitally signed succesfully.", gui.Messages.Last());
                 Assert.ThrowsAny<Exception>(() => new PdfReader(destination));
                 PdfReader reader = TestEnv.OpenPdf(destination, "open-me");

@@ -96,10 +96,31 @@ namespace PdfSigner.Tests
                 DateTime end = DateTime.Now.AddSeconds(20);
                 while (!File.Exists(Path.Combine(destination, "new.pdf")) && DateTime.Now < end)
                     Application.DoEvents();
+                TestEnv.LastSignature(Path.Combine(destination, "new.pdf"));
+
+                // a run by hand while checking is on: a tick during its loop starts no second run
+                TestEnv.MakePdf(Path.Combine(source, "second.pdf"), 1);
+                TestEnv.MakePdf(Path.Combine(source, "third.pdf"), 1);
+                string log = Path.Combine(Application.UserAppDataPath, "log.txt");
+                int logged = File.ReadAllLines(log).Length;
+                bool paused = false;
+                System.Windows.Forms.Timer pause = new System.Windows.Forms.Timer { Interval = 50 };
+                pause.Tick += (s, e) =>
+                {
+                    if (!paused && Gui.Get<ToolStripStatusLabel>(main, "toolStripStatusLabel").Text.StartsWith("Progress"))
+                    {
+                        paused = true;
+                        System.Threading.Thread.Sleep(1500);
+                    }
+                };
+                pause.Start();
+                Gui.Click(main, "buttonApplyDigitalSignature_Click");
+                pause.Stop();
                 Gui.Get<CheckBox>(main, "checkBoxCheckForNewFiles").Checked = false;
 
-                TestEnv.LastSignature(Path.Combine(destination, "new.pdf"));
-                Assert.Empty(gui.Messages);
+                Assert.True(paused);
+                Assert.Equal(3, File.ReadAllLines(log).Skip(logged).Count(line => line.Contains(" was signed ")));
+                Assert.Equal("The files available on the source folder was digitally signed succesfully.", Assert.Single(gui.Messages));
             }
         }
 
