@@ -28,6 +28,8 @@ namespace PdfSigner.Tests
         public Gui()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, ".config"));
+            // Mono's file dialogs open on the desktop folder and refuse a file name while it is missing
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Folder);
             _timer.Interval = 100;
             _timer.Tick += (sender, e) =>
             {
